@@ -118,6 +118,7 @@ public class PoliceBehavior : MonoBehaviour
                     policeAnim.SetTrigger("isHit");
                     punchAudio.Play();
                     FindObjectOfType<AudioManager>().i = 0; // remet le theme en normal
+                    FindObjectOfType<AudioManager>().CheckTheme();
                 }
                 // Setting the destination to the current position stops the agent where it is.
                 navMeshAgent.SetDestination(transform.position);

@@ -185,6 +185,7 @@ public class JobTests : Play
         Assert.Contains("Lost heart 1: shown", lines);
         Assert.Contains("Fade out: shown", lines);
         Assert.DoesNotContain("Lost heart 2: shown", lines);
+        Assert.Equal("ThemeGameplay", Example.Theme());
         Assert.Equal(2, Get<PlayerStats>("Joe").playerLife);
         Assert.Equal(Get<PlayerStats>("Joe").playerBunkerPos.position.z, Hands.transform.position.z, 1);
     }
