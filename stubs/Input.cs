@@ -15,8 +15,7 @@ namespace UnityEngine
         static string Name(KeyCode key) =>
             key == KeyCode.Escape ? "escape" : key == KeyCode.LeftControl ? "left ctrl" : (key - KeyCode.Alpha0).ToString();
 
-        public static bool GetKey(string name) => held.Contains(name);
-        public static bool GetKey(KeyCode key) => GetKey(Name(key));
+        public static bool GetKey(KeyCode key) => held.Contains(Name(key));
         public static bool GetKeyDown(string name) => down.Contains(name);
         public static bool GetKeyDown(KeyCode key) => GetKeyDown(Name(key));
         public static bool GetKeyUp(string name) => up.Contains(name);

@@ -35,8 +35,7 @@ namespace UnityEngine
             parameters[name] = value;
         }
 
-        public void SetFloat(string name, float value) => parameters[name] = value;
-        public void SetFloat(string name, float value, float dampTime, float deltaTime) => SetFloat(name, value);
+        public void SetFloat(string name, float value, float dampTime, float deltaTime) => parameters[name] = value;
     }
 
     public class AudioClip : Object
