@@ -99,7 +99,7 @@ public static class Example
     /// <summary>What stands in the scene, at (x, z), and what the screen shows.</summary>
     static void Describe()
     {
-        var things = Object.FindObjectsOfType<Collider>().Select(c => c.transform.root.gameObject).Distinct();
+        var things = Object.FindObjectsOfType<Collider>().Select(c => c.transform.root.gameObject).Distinct().ToList();
         if (things.Any()) Engine.Say("you see: " + string.Join(", ", things.Select(go => go.name + " " + Where(go))));
         var shown = Scenes.screen.Tree(false).Where(go => go.transform.parent == Scenes.screen.transform && !go.GetComponent<Button>());
         Engine.Say("on screen: " + string.Join(", ", shown.Select(go => go.name)));
