@@ -52,8 +52,9 @@ public class OpenDoor : GPIBehavior
             police = GameObject.FindGameObjectWithTag("Police").GetComponent<PoliceBehavior>();
         }
         // isOpen turns true only after the 0.5 s delay, so the click that opens the door cannot
-        // also close it.
-        if (canOpen == true && Input.GetMouseButtonDown(0) && player_isCarrying.isHolding == false)
+        // also close it; the open click is taken only while the door is shut, so the click that
+        // closes it cannot also open it.
+        if (canOpen == true && isOpen == false && Input.GetMouseButtonDown(0) && player_isCarrying.isHolding == false)
         {
             StartCoroutine(openDoor());
         }

@@ -227,8 +227,12 @@ public class JobTests : Play
         var door = Get<OpenDoor>("Garden door");
         Do("click 0", "wait 0.6");
         Assert.True(door.isOpen);
-        Do("click 0");
+        Do("click 0", "wait 0.6");
         Assert.False(door.isOpen);
+        // Opened again after a close.
+        lines = Do("click 0", "wait 0.6");
+        Assert.True(door.isOpen);
+        Assert.DoesNotContain("Garden door animation: IsOpening False", lines);
     }
 
     [Fact]
