@@ -126,8 +126,9 @@ public class PickUp : MonoBehaviour
 
     private void OnTriggerExit(Collider other)
     {
-        // Kept while holding, so walking away with a crate still leaves it selected for the drop.
-        if (selectedObject && other.gameObject.tag == ("Box") && !isHolding)
+        // Only the selected crate is let go when it leaves. Kept while holding, so walking away
+        // with a crate still leaves it selected for the drop.
+        if (selectedObject == other.gameObject && !isHolding)
         {
             selectedObject = null;
         }

@@ -104,12 +104,18 @@ public class JobTests : Play
         Assert.True(Hands.isHolding);
         GameObject crate = Hands.selectedObject;
         Assert.Equal("Food crate", crate.name);
-        Walk("1 0", "0.3");
-        Assert.Equal(Hands.objectPos.position.x, crate.transform.position.x, 3);
+        Walk("0 1", "0.1");
+        Assert.Equal(Hands.objectPos.position.z, crate.transform.position.z, 3);
         Do("click 1", "wait 1.5");
         Assert.False(Hands.isHolding);
         Assert.Null(crate.transform.parent);
         Assert.Equal(0, crate.transform.position.y, 3);
+
+        // Dropped beside the drink crate: leaving it for the drink crate keeps that one selected.
+        Walk("0 1", "0.25");
+        Do("click 1", "wait 1");
+        Assert.True(Hands.isHolding);
+        Assert.Equal("Drink crate", Hands.selectedObject.name);
     }
 
     [Fact]
