@@ -82,6 +82,7 @@ public static class Scenes
     static void Menu(int scene)
     {
         Audio(3);
+        Obj("Game manager", tag: "Manager").AddComponent<GameManager>();
         screen = Obj("Screen");
         var menu = Obj("Menu", parent: screen).AddComponent<MainMenu>();
         var levels = Obj("Levels", parent: screen, active: scene == 1);
@@ -358,6 +359,7 @@ public static class Scenes
     static void End()
     {
         Audio(3);
+        Obj("Game manager", tag: "Manager").AddComponent<GameManager>();
         screen = Obj("Screen");
         var joe = Obj("Joe");
         joe.AddComponent<DanceController>().joeAnim = joe.AddComponent<Animator>();

@@ -313,6 +313,7 @@ public class JobTests : Play
         Assert.Equal(new[] { "Food crate", "Fuel crate", "Drink crate" }, spawned);
         Do("press 0");
         Assert.Equal("MainMenu", Scene);
+        Assert.Equal("ThemeMenu", Example.Theme());
         StartLevel(1);
         Do("press 9");
         Assert.Equal("LevelSelect", Scene);
