@@ -3,10 +3,22 @@ using UnityEngine;
 public class BunkerDoor : MonoBehaviour
 {
     GameManager _gameManager;
+    bool canOpen;
 
     void Start()
     {
         _gameManager = GameObject.FindGameObjectWithTag("Manager").GetComponent<GameManager>();
+    }
+
+    // The click is read once a frame here, not in a physics callback that may run zero or several
+    // times a frame.
+    void Update()
+    {
+        if (canOpen && Input.GetMouseButtonDown(1))
+        {
+            Debug.Log("Player try OpenDoor");
+            PlayerTryToOpenDoor();
+        }
     }
 
     /// <summary>
@@ -16,11 +28,15 @@ public class BunkerDoor : MonoBehaviour
     {
         if (other.gameObject.tag == "Player")
         {
-            if(Input.GetMouseButtonDown(1))
-            {
-                Debug.Log("Player try OpenDoor");
-                PlayerTryToOpenDoor();
-            }
+            canOpen = true;
+        }
+    }
+
+    void OnTriggerExit(Collider other)
+    {
+        if (other.gameObject.tag == "Player")
+        {
+            canOpen = false;
         }
     }
 

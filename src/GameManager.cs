@@ -32,15 +32,17 @@ public class GameManager : MonoBehaviour
     void Start()
     {
         // The three level scenes get the gameplay theme. Every other scene gets the menu theme.
+        // AudioManager.instance is the kept player: a reloaded scene's duplicate lingers until the
+        // frame ends.
         if (SceneManager.GetActiveScene().name == "Test_Level01" || SceneManager.GetActiveScene().name == "Test_Level02" || SceneManager.GetActiveScene().name == "Test_Level03")
         {
-            FindObjectOfType<AudioManager>().i = 0;
-            FindObjectOfType<AudioManager>().CheckTheme();
+            AudioManager.instance.i = 0;
+            AudioManager.instance.CheckTheme();
         }
         else
         {
-            FindObjectOfType<AudioManager>().i = 3;
-            FindObjectOfType<AudioManager>().CheckTheme();
+            AudioManager.instance.i = 3;
+            AudioManager.instance.CheckTheme();
         }
     }
      void Awake() 

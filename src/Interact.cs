@@ -37,6 +37,13 @@ public class Interact : MonoBehaviour
             boxOutline.OutlineMode = Outline.Mode.OutlineHidden;
             iconControl.SetActive(false);
         }
+        else if (canInteract)
+        {
+            // Empty hands again: a crate still in reach shows its highlight and icon.
+            boxOutline.OutlineColor = Color.green;
+            boxOutline.OutlineMode = Outline.Mode.OutlineVisible;
+            iconControl.SetActive(true);
+        }
     }
     
     private void OnTriggerEnter(Collider other)

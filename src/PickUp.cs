@@ -56,7 +56,7 @@ public class PickUp : MonoBehaviour
         ThirdPersonController player = GetComponent<ThirdPersonController>();
         joeAnim.SetTrigger("isPicking");
         yield return new WaitForSeconds(animPickUpTime);
-        player.walkSpeed = 8f;
+        player.walkSpeed = crateWalkSpeed;
 
         // Clears any motion the crate had before it is frozen in the hand.
         selectedObject.GetComponent<Rigidbody>().velocity = Vector3.zero;

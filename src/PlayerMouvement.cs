@@ -34,7 +34,8 @@ public class PlayerMouvement : MonoBehaviour
                 rb.mass = 0.01f;
             }
 
-            if (Input.GetKeyUp(KeyCode.LeftControl))
+            // A release missed while caught still stands the player up.
+            if (Input.GetKeyUp(KeyCode.LeftControl) || (isCrouch && !Input.GetKey(KeyCode.LeftControl)))
             {
                 crouchCollider = GetComponent<CapsuleCollider>();
                 crouchCollider.height = 2.18f;

@@ -104,9 +104,9 @@ public class PoliceBehavior : MonoBehaviour
                 policeIsInChase = true;
                 navMeshAgent.SetDestination(playerLastSeenPosByPolice);
                 transform.LookAt(playerLastSeenPosByPolice);
-                // Play restarts the clip, so it is called again on every frame the player stays in
-                // view.
-                whistleAudio.Play();
+                // Play restarts the clip, so it is called only once the last whistle has ended.
+                if (!whistleAudio.isPlaying)
+                    whistleAudio.Play();
             }
             else if (fovPlayer.playerHasBeenCaught == true)
             {

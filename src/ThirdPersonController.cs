@@ -41,6 +41,10 @@ public class ThirdPersonController : MonoBehaviour
         {
             PickUp pickUp = GetComponent<PickUp>();
             // to make the player go down in the air, to simulate him on the ground (caracontroller free)
+            // On the ground the fall speed starts again from a small push down, so it doesn't build
+            // up.
+            if (controller.isGrounded && velocity.y < 0)
+                velocity.y = -2f;
             velocity.y += gravity * Time.deltaTime;
             controller.Move(velocity * Time.deltaTime);
 
@@ -88,7 +92,8 @@ public class ThirdPersonController : MonoBehaviour
                         isCrouch = true;
                     }
 
-                    if (Input.GetKeyUp(KeyCode.LeftControl))
+                    // A release missed during an action or a catch still stands the player up.
+                    if (Input.GetKeyUp(KeyCode.LeftControl) || (isCrouch && !Input.GetKey(KeyCode.LeftControl)))
                     {
                         walkSpeed = 10;
                         controller.height = heightIdle;

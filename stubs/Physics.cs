@@ -20,12 +20,15 @@ namespace UnityEngine
     {
         public float height = 2;
         public Vector3 center;
+        /// <summary>Whether the last move ended on the ground.</summary>
+        public bool isGrounded { get; private set; }
 
         /// <summary>Moves by motion while enabled, never below the ground.</summary>
         public void Move(Vector3 motion)
         {
             if (!enabled) return;
             Vector3 p = transform.position + motion;
+            isGrounded = p.y <= 0;
             p.y = Math.Max(0, p.y);
             transform.position = p;
         }

@@ -187,6 +187,8 @@ public class JobTests : Play
         TakeFoodCrate();
         Walk("-1 0", "0.6");
         var lines = Do("wait 10");
+        // The whistle plays to its end, then again while the player stays in view.
+        Assert.Equal(2, lines.Count(line => line == "sound: Whistle"));
         Assert.False(Hands.isHolding);
         Assert.Contains("Lost heart 1: shown", lines);
         Assert.Contains("Fade out: shown", lines);
