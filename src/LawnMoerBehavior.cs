@@ -13,7 +13,7 @@ public class LawnMoerBehavior : GPIBehavior
     public bool isActivated = false;
 
     public Outline LawnMoerOutline;
-    Color LawnMOerColor;
+    Color LawnMoerColor;
 
     public Transform closeLawnMoerPos;
 
@@ -28,8 +28,8 @@ public class LawnMoerBehavior : GPIBehavior
 
         LawnMoerOutline = GetComponent<Outline>();
         // A default Color has every channel at zero, so the outline cannot be seen.
-        LawnMOerColor.a = 0;
-        LawnMoerOutline.OutlineColor = LawnMOerColor;
+        LawnMoerColor.a = 0;
+        LawnMoerOutline.OutlineColor = LawnMoerColor;
         //audio
         GetComponent<AudioSource>().mute = true;
     }
@@ -108,8 +108,8 @@ public class LawnMoerBehavior : GPIBehavior
 
     private void OnTriggerExit(Collider other)
     {
-        LawnMOerColor.a = 0;
-        LawnMoerOutline.OutlineColor = LawnMOerColor;
+        LawnMoerColor.a = 0;
+        LawnMoerOutline.OutlineColor = LawnMoerColor;
         iconControl.SetActive(false);
         if (other.gameObject.tag == "Player")
         {

@@ -43,8 +43,8 @@ public class OpenDoor : GPIBehavior
         // These lookups run every frame, so the station and the player must carry these tags while
         // this door exists.
         policeMan = GameObject.FindGameObjectWithTag("PoliceStation").GetComponent<PoliceManager>();
-        PlayerStats hasBeenCaught = GameObject.FindGameObjectWithTag("Player").GetComponent<PlayerStats>();
-        PickUp player_isCarrying = GameObject.FindGameObjectWithTag("Player").GetComponent<PickUp>();
+        PlayerStats playerStats = GameObject.FindGameObjectWithTag("Player").GetComponent<PlayerStats>();
+        PickUp playerPick = GameObject.FindGameObjectWithTag("Player").GetComponent<PickUp>();
 
         // police is assigned only after a spawn, and PoliceOpenDoor reads it.
         if (policeMan.hasSpawnPolice == true)
@@ -54,20 +54,20 @@ public class OpenDoor : GPIBehavior
         // isOpen turns true only after the 0.5 s delay, so the click that opens the door cannot
         // also close it; the open click is taken only while the door is shut, so the click that
         // closes it cannot also open it.
-        if (canOpen == true && isOpen == false && Input.GetMouseButtonDown(0) && player_isCarrying.isHolding == false)
+        if (canOpen == true && isOpen == false && Input.GetMouseButtonDown(0) && playerPick.isHolding == false)
         {
             StartCoroutine(openDoor());
         }
 
         if (isOpen == true && canClose == true )
         {
-            if (Input.GetMouseButtonDown(0)  && player_isCarrying.isHolding == false)
+            if (Input.GetMouseButtonDown(0)  && playerPick.isHolding == false)
             {
                 closeDoor();
             }
 
             // A caught player shuts the door automatically, but only while canClose is set.
-            if (hasBeenCaught.isPlayerCaught == true)
+            if (playerStats.isPlayerCaught == true)
             {
                 closeDoor();
             }
@@ -77,11 +77,11 @@ public class OpenDoor : GPIBehavior
 
     private void OnTriggerEnter(Collider other)
     {
-        PickUp player_isCarrying = GameObject.FindGameObjectWithTag("Player").GetComponent<PickUp>();
-        ThirdPersonController player_isCrouching = GameObject.FindGameObjectWithTag("Player").GetComponent<ThirdPersonController>();
+        PickUp playerPick = GameObject.FindGameObjectWithTag("Player").GetComponent<PickUp>();
+        ThirdPersonController playerController = GameObject.FindGameObjectWithTag("Player").GetComponent<ThirdPersonController>();
 
         // Carrying or crouching on entry gives a red outline and no right to open or close.
-        if (other.gameObject.tag == "Player" && player_isCarrying.isHolding == false && player_isCrouching.isCrouch == false)
+        if (other.gameObject.tag == "Player" && playerPick.isHolding == false && playerController.isCrouch == false)
         {
             doorOutline.OutlineMode = Outline.Mode.OutlineVisible;
             doorOutline.OutlineColor = Color.green;
@@ -98,7 +98,7 @@ public class OpenDoor : GPIBehavior
         }
         else if (other.gameObject.tag == "Player" )
         {
-            if (player_isCarrying.isHolding == true || player_isCrouching.isCrouch == true)
+            if (playerPick.isHolding == true || playerController.isCrouch == true)
             {
                 doorOutline.OutlineColor = Color.red;
             }

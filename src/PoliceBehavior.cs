@@ -41,7 +41,7 @@ public class PoliceBehavior : MonoBehaviour
     public AudioSource whistleAudio;
 
     public Animator policeAnim;
-    const float locomotionAnimationSmoothTIme = .1f; //pour que l'animations soient fluides
+    const float locomotionAnimationSmoothTime = .1f; //pour que l'animations soient fluides
     public Transform policeBackPos;
     public bool chaseOver = false;
     private bool isCatch = false;
@@ -67,7 +67,7 @@ public class PoliceBehavior : MonoBehaviour
         float speedPercent = navMeshAgent.velocity.magnitude / navMeshAgent.speed;
         // The damping time smooths the blend parameter so the locomotion animation does not snap
         // between states.
-        policeAnim.SetFloat("speedPercent", speedPercent, locomotionAnimationSmoothTIme, Time.deltaTime);
+        policeAnim.SetFloat("speedPercent", speedPercent, locomotionAnimationSmoothTime, Time.deltaTime);
         //slider quand je n'attrape pas le joueur
         if (chaseTimerStarted == true)
         {
