@@ -49,13 +49,9 @@ public class BunkerCrateManager : MonoBehaviour
         for (int i = 0; i < boxes.Count; i++)
         {
             CratesStats cStat = boxes[i].GetComponent<CratesStats>();
-            int foodStats = cStat.foodStat;
-            int drinkStats = cStat.drinkStat;
-            int fuelStats = cStat.fuelStat;
-
-            totalFoodStats = totalFoodStats + foodStats;
-            totalDrinkStats = totalDrinkStats + drinkStats;
-            totalFuelStats = totalFuelStats + fuelStats;
+            totalFoodStats += cStat.foodStat;
+            totalDrinkStats += cStat.drinkStat;
+            totalFuelStats += cStat.fuelStat;
         }
 
         // This can fire on every change once the minimums are met; GameManager ignores it after
@@ -80,8 +76,7 @@ public class BunkerCrateManager : MonoBehaviour
     {
         if (other.gameObject.tag == "Box" && !boxes.Contains(other.gameObject))
         {
-            GameObject box = other.gameObject;
-            boxes.Add(box);
+            boxes.Add(other.gameObject);
 
             CheckCratesStats();
             //Check box stats
@@ -92,8 +87,7 @@ public class BunkerCrateManager : MonoBehaviour
     {
         if (other.gameObject.tag == "Box")
         {
-            GameObject box = other.gameObject;
-            boxes.Remove(box);
+            boxes.Remove(other.gameObject);
             CheckCratesStats();
         }
     }

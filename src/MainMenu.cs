@@ -23,14 +23,12 @@ public class MainMenu : MonoBehaviour
         if (GameManager.unlockLevel2 == true)
         {
             Level2Button.interactable = true;
-            Color i = Color.white;
-            level2Img.color = i;
+            level2Img.color = Color.white;
         }
         if (GameManager.unlockLevel3 == true)
         {
             Level3Button.interactable = true;
-            Color i = Color.white;
-            Level3Img.color = i;
+            Level3Img.color = Color.white;
         }
     }
     //Music

@@ -146,7 +146,6 @@ public class PlayerStats : MonoBehaviour
 
     IEnumerator playerDead()
     {
-        GameObject.FindGameObjectWithTag("Police");
         PoliceManager policeStation = GameObject.FindGameObjectWithTag("PoliceStation").GetComponent<PoliceManager>();
         // Raised and never lowered here, so after defeat the player can no longer move, crouch or
         // pick up.
